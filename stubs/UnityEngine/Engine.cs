@@ -63,7 +63,7 @@ namespace UnityEngine
 				if (b.gameObject.activeSelf)
 					Call(b, "Update");
 			foreach (Routine r in due)
-				if (routines.Contains(r) && (r.wait -= Time.deltaTime) <= 0)
+				if ((r.wait -= Time.deltaTime) <= 0)
 					Step(r);
 			Input.down.Clear();
 			if (pending != null)
