@@ -377,7 +377,7 @@ public class timer : MonoBehaviour
 				// Each placeholder pads its value to two digits, e.g. "01:15:42".
 				myTime.text = string.Format("{00:00}:{01:00}:{02:00}", minutes, seconds, milliSeconds);
 			}
-			else if (timeLeft < 0 && !isOver)
+			else if (timeLeft < 0 && !isOver && !levelup)
 			{
 				// isOver is set first so this branch and the death branch in PlayerDie run only
 				// once per level.
@@ -393,7 +393,7 @@ public class timer : MonoBehaviour
 				StartCoroutine(myMenuesPopUps(2));
 			}
 		
-			if (cur_target == target && !levelup)
+			if (cur_target == target && !levelup && !isOver)
 			{
 				if(levelup)
 					return;

@@ -97,12 +97,12 @@ public class wayPoints1 : MonoBehaviour {
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, targetRotation, rotationSpeed * Time.deltaTime);
 				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
 			}
-			else if (i3 <= stop)
+			else if (i3 <= stop && Time.timeScale > 0)
 			{
 				
 				if(gameObject.name=="Bear")
 				{
-					// While in stop distance this sends 1 damage every frame.
+					// While in stop distance and not frozen, this sends 1 damage every frame.
 					GameObject.Find("GameManager").GetComponent<timer>().SendMessage("PlayerDie",1);
 					gameObject.animation.Play("punchR");
 				}

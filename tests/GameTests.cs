@@ -167,7 +167,7 @@ public class GameTests
 		Assert.True(fox.position.z > 20.5f);
 		Play("wait 2");
 		Assert.True(fox.position.x > 184.5f);
-		Play("shoot", "wait 8");
+		Play("shoot", "wait 6");
 		Assert.True(Vector3.Distance(fox.position, GameObject.Find("Player").transform.position) <= 2);
 		Assert.Equal("bite", fox.gameObject.animation.playing);
 	}
@@ -180,7 +180,10 @@ public class GameTests
 		Assert.Equal("punchR", Manager.bears[0].animation.playing);
 		Assert.InRange(Manager.Player_hp, 0, 99);
 		Assert.True(Shown("hitPlayer"));
-		Play("wait 4");
+		int hp = Manager.Player_hp;
+		Play("click pause", "wait 4");
+		Assert.Equal(hp, Manager.Player_hp);
+		Play("click resume", "wait 4");
 		Assert.True(Shown("GameOverPanel"));
 	}
 
