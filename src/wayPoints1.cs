@@ -44,20 +44,20 @@ public class wayPoints1 : MonoBehaviour {
 			
 				// Between range and range2 the animal only turns. Within range but beyond stop it
 				// turns and moves. Within stop it moves on to the next point.
-				float i2 = Vector3.Distance(myTransform.position, targetobj.position);if (i2 <= range2 && i2 >= range)
+				float pointDistance = Vector3.Distance(myTransform.position, targetobj.position);if (pointDistance <= range2 && pointDistance >= range)
 				{
-				Quaternion targetRotation1 = Quaternion.LookRotation(targetobj.position - myTransform.position);
+				Quaternion targetRotation = Quaternion.LookRotation(targetobj.position - myTransform.position);
 				// With rotationSpeed 120 at 60 fps, t is 2, which Slerp clamps to 1, so the turn
 				// is immediate.
-				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, targetRotation1, rotationSpeed * Time.deltaTime);
+				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, targetRotation, rotationSpeed * Time.deltaTime);
 			}
-				else if (i2 <= range && i2 > stop)
+				else if (pointDistance <= range && pointDistance > stop)
 				{
 				Quaternion targetRotation = Quaternion.LookRotation(targetobj.position - myTransform.position);
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, targetRotation, rotationSpeed * Time.deltaTime);
 				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
 			}
-				else if (i2 <= stop) 
+				else if (pointDistance <= stop) 
 				{
 					index++;
 					if(index>Points.Length-1)
@@ -85,19 +85,19 @@ public class wayPoints1 : MonoBehaviour {
 				myTransform.gameObject.animation.CrossFade("run");
 				moveSpeed = 5;
 			}
-			float i3 = Vector3.Distance(myTransform.position, player.position);
-			if (i3 <= range2 && i3 >= range)
+			float playerDistance = Vector3.Distance(myTransform.position, player.position);
+			if (playerDistance <= range2 && playerDistance >= range)
 			{
-				Quaternion targetRotation1 = Quaternion.LookRotation(player.position - myTransform.position);
-				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, targetRotation1, rotationSpeed * Time.deltaTime);
+				Quaternion targetRotation = Quaternion.LookRotation(player.position - myTransform.position);
+				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, targetRotation, rotationSpeed * Time.deltaTime);
 			}
-			else if (i3 <= range && i3 > stop)
+			else if (playerDistance <= range && playerDistance > stop)
 			{
 				Quaternion targetRotation = Quaternion.LookRotation(player.position- myTransform.position);
 				myTransform.rotation = Quaternion.Slerp(myTransform.rotation, targetRotation, rotationSpeed * Time.deltaTime);
 				myTransform.position += myTransform.forward * moveSpeed * Time.deltaTime;
 			}
-			else if (i3 <= stop && Time.timeScale > 0)
+			else if (playerDistance <= stop && Time.timeScale > 0)
 			{
 				
 				if(gameObject.name=="Bear")
