@@ -372,8 +372,7 @@ public class timer : MonoBehaviour
 				// derived from timeLeft.
 				milliSeconds+=Time.deltaTime*100;
 				if(milliSeconds>99){milliSeconds = 0;}
-				string text3 = target.ToString();
-				myTarget.text = cur_target + "/" + text3;
+				myTarget.text = cur_target + "/" + target;
 				// Each placeholder pads its value to two digits, e.g. "01:15:42".
 				myTime.text = string.Format("{00:00}:{01:00}:{02:00}", minutes, seconds, milliSeconds);
 			}
